@@ -19,6 +19,12 @@ namespace OCD
         public static int TILE_SIZE = 36;
 
         /// <summary>
+        /// The back buffer's size in pixels.
+        /// </summary>
+        public const int RES_WIDTH = 640;
+        public const int RES_HEIGHT = 480;
+
+        /// <summary>
         /// These constants index the textures array loaded in Initialize; a new texture needs a
         /// slot here, a larger array and a matching Load call.
         /// </summary>

@@ -130,10 +130,10 @@ namespace OCD
             :base(newParent)
         {
             //Load the textures needed for the menu
-            sprites = asset.LoadTexture(SpriteType.MENU_TEXTURE);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
             // The stat icons below index into the sprites texture by tile. xpBar is only drawn
             // whole as background art.
-            xpBar = asset.LoadTexture(SpriteType.CHARACTER_BAR);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             //Set the index to the first character
             index = 0;

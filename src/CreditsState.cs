@@ -16,8 +16,8 @@ namespace OCD
 		public CreditsState(StateManager newParent) : base(newParent)
 		{
 			// Initialize state variables
-			this.sprites = asset.LoadTexture(AssetType.SPRITES);
-			this.xpBar = asset.LoadTexture(AssetType.XP_BAR);
+			this.sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+			this.xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 			// The credits are built as one string with newline breaks and drawn as a single block,
 			// so each line must fit inside the fixed window width.
 			this.creditsText = "© 2012 SymeVan Games - All Rights Reserved\n";

@@ -21,6 +21,10 @@ namespace OCD
     public static class Global
     {
         /// <summary>
+        /// One player a gamepad.
+        /// </summary>
+        public const int MAX_PLAYERS = 4;
+        /// <summary>
         /// Seeded from the clock ticks, truncated to int, so each run gives a different sequence.
         /// </summary>
         public static Random RANDOM = new Random((int)DateTime.Now.Ticks);

@@ -24,7 +24,8 @@ namespace OCD
         HEART_OF_DARKNESS,
         HARD_HEAD, SICK_MIND, WATERLOGGED, COLD_SHOULDER, EASY_BREEZY, THOR_THROAT, LIGHT_HEADED, HIGH_SOCIETY,
         SPELLING_BEE, CLEAR, CHAIN_GANG, SKILLFUL, BUTTERFLY, SHINY, FULL_HOUSE, CONSOLATION, MIXMASTER, IMAGINATION,
-        OBSESSION, COMPULSION, DISORDER
+        OBSESSION, COMPULSION, DISORDER,
+        COUNT
     }
     public enum BorderColor
     {
@@ -220,6 +221,13 @@ namespace OCD
         TRADE_PURCHASE, FORGE_ROLL, FORGE_ROLL_ALL, FORGE_DONE,
         AWARD_UNHIDDEN, AWARD_UNLOCKED, CHARACTER_DELETE,
         DISCARD, MIX_DONE, UNEQUIP
+    }
+    /// <summary>
+    /// Recipes are items 189 to 230, indexed from 0 (MixMap.INDEX_OFFSET).
+    /// </summary>
+    public enum RecipeType
+    {
+        COUNT = 42
     }
     public enum SpellType
     {

@@ -25,8 +25,8 @@ namespace OCD
 		public EquipmentSelectState(StateManager newParent, EquipmentType equipmentType, EquipmentPosition equipmentPosition) : base(newParent)
 		{
 			// Initialize state variables
-			this.sprites = asset.LoadTexture(AssetType.SPRITES);
-			this.xpBar = asset.LoadTexture(AssetType.XP_BAR);
+			this.sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+			this.xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 			// The slot position picks the heading text, so positions and that name table must stay
 			// in the same order.
 			this.equipmentName = Constants.EQUIPMENT_NAME[(int)equipmentPosition];

@@ -29,9 +29,9 @@ namespace OCD
 
         public EquipmentState(StateManager newParent) : base(newParent) 
         {
-            sprites = asset.LoadTexture(Textures.SCREEN_SPRITES);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
             index = 0;
-            xpBar = asset.LoadTexture(Textures.BOTTOM_BAR);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             // The character and inventory are read once here, so later profile changes are not
             // seen by this screen.
             character = profile.GetCharacters()[profile.GetCurrentCharacter()];

@@ -36,8 +36,8 @@ namespace OCD {
         Sprite[] statSprites;
 
         public GameMenuState(StateManager newParent) : base(newParent) {
-            sprites = asset.LoadTexture(TextureType.SPRITE);
-            xpBar = asset.LoadTexture(TextureType.XP);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             index = 0;
             typeIndex = 0;
             gameSelected = false;

@@ -13,5 +13,6 @@ namespace OCD
         /// the scale.
         /// </summary>
         void DrawTextOutline(SpriteBatch spriteBatch, FontType font, float outline, float scale, String text, bool centered, Color color, Color outlineColor, Vector2 position);
+        void DrawTextOutline(SpriteBatch spriteBatch, FontType font, float outline, float scale, String text, Color color, Color outlineColor, Vector2 position);
     }
 }

@@ -33,8 +33,8 @@ namespace OCD
 
         public InventoryState(StateManager newParent, Character newCharacter) : base (newParent)
         {
-            sprites = asset.LoadTexture((int)Image.TILESET_0);
-            xpBar = asset.LoadTexture((int)Image.LEVEL_UP);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             index = 0;
             topIndex = 0;
 

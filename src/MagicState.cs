@@ -57,8 +57,8 @@ namespace OCD
         public MagicState(StateManager newParent)
             : base(newParent)
         {
-            this.sprites = this.asset.LoadTexture(AssetManager.TID.ICONS);
-            this.xpBar = asset.LoadTexture(AssetManager.TID.XP_BAR);
+            this.sprites = this.asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            this.xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             this.spSprite = GrindMap.IconPool[GrindType.SKILL];
             this.apSprite = GrindMap.IconPool[GrindType.MAGIC];

@@ -24,8 +24,8 @@ namespace OCD
         {
             audio.PlayMusic(Music.MAIN);
 
-            sprites = asset.LoadTexture(AssetType.SPRITES);
-            xpBar = asset.LoadTexture(AssetType.XP_BAR);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             index = 0;
             // The order matters: Button_A_Pressed and the trial-mode lock use these positions, and

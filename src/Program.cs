@@ -2,7 +2,7 @@ using System;
 
 namespace OCD
 {
-#if WINDOWS || XBOX
+#if WINDOWS || XBOX || LINUX
     static class Program
     {
         [STAThread]

@@ -32,8 +32,8 @@ namespace OCD
         public SkillState(StateManager newParent)
             : base(newParent)
         {
-            sprites = asset.LoadTexture(AssetType.SPRITES);
-            xpBar = asset.LoadTexture(AssetType.XP_BAR);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             spSprite = GrindMap.IconPool[GrindType.SKILL];
 
             index = 0;

@@ -143,5 +143,13 @@ namespace OCD
             // The text is drawn last so it stays on top of the outline ring.
             spriteBatch.DrawString(fonts[(int)font], text, position, color, 0.0f, offset, scale, SpriteEffects.None, 0.0f);
         }
+
+        //
+        ///<summary>Draws the specified text and its outline, left-aligned on the position.</summary>
+        //
+        public void DrawTextOutline(SpriteBatch spriteBatch, FontType font, float outline, float scale, string text, Color color, Color outlineColor, Vector2 position)
+        {
+            DrawTextOutline(spriteBatch, font, outline, scale, text, false, color, outlineColor, position);
+        }
     }
 }

@@ -86,11 +86,11 @@ namespace OCD
         public TradeState(StateManager newParent) : base(newParent)
         {
             audio.PlayMusic(Music.TRADE);
-            sprites = asset.LoadTexture(AssetType.SPRITE);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
             index = 0;
             topIndex = 0;
             typeIndex = 0;
-            xpBar = asset.LoadTexture(AssetType.BUFFER);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             offset = new Vector2(85, 96);
             // Flatten the four farm types' icon pools into one array of 4 x 5 sprites. Type i,
             // icon j sits at i * 5 + j, so type 2, icon 3 is at slot 13.
