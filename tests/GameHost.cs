@@ -127,6 +127,27 @@ namespace OCD.Tests
             });
         }
 
+        /// <summary>
+        /// Starts over and loads the profile through the storage step as the title does, then
+        /// waits for the main menu.
+        /// </summary>
+        public void StartAtMainMenu(bool trial = true)
+        {
+            Reset(trial);
+            Push(states => new StorageState(states, Gamer.SignedInGamers[PlayerIndex.One], true));
+            FramesUntil(() => Top is MainMenuState);
+        }
+
+        /// <summary>Puts a new character in the first slot and makes it the current one.</summary>
+        public Character AddCharacter(CharacterClass characterClass = CharacterClass.WARRIOR)
+        {
+            Character character = new Character(characterClass, "Tester");
+            IProfileInterface profile = Service<IProfileInterface>();
+            profile.GetCharacters()[0] = character;
+            profile.SetCurrentCharacter(0);
+            return character;
+        }
+
         /// <summary>Pushes a state built on the game's thread, as a menu does.</summary>
         public T Push<T>(Func<StateManager, T> create) where T : BaseState
         {

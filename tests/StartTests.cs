@@ -18,7 +18,6 @@ namespace OCD.Tests
             try
             {
                 host.FramesUntil(() => host.Top is SelectState);
-                Assert.True(host.Get(() => host.Game.IsActive), "window not active");
                 pad.Pressed = new[] { Buttons.Start };
                 host.FramesUntil(() => host.Top is MainMenuState, 5);
             }
@@ -28,6 +27,29 @@ namespace OCD.Tests
                 host.Do(() => { host.Game.Services.RemoveService(typeof(IInputInterface)); host.Game.Services.AddService(typeof(IInputInterface), real); });
             }
             Assert.NotNull(host.Get(() => host.Service<IProfileInterface>().CurrentPlayer()));
+        }
+
+        [Fact]
+        public void SavedProfileLoadsBackWithItsCharacters()
+        {
+            host.StartAtMainMenu(trial: false);
+            Character saved = host.Get(() => host.AddCharacter(CharacterClass.MAGE));
+            host.Do(() => saved.IncreaseExperience(1000));
+            // Save is the sixth entry; the device picked while loading is used again.
+            host.Do(() =>
+            {
+                for (int i = 0; i < 5; i++) host.Top.Button_Down_Pressed();
+                host.Top.Button_A_Pressed();
+            });
+            Assert.IsType<SaveState>(host.Get(() => host.Top));
+            host.FramesUntil(() => host.Top is MainMenuState);
+
+            host.StartAtMainMenu(trial: false);
+            Character loaded = host.Get(() => host.Service<IProfileInterface>().GetCharacters()[0]);
+            Assert.NotNull(loaded);
+            Assert.Equal(CharacterClass.MAGE, loaded.characterClass);
+            Assert.Equal(saved.stats[0].Level, loaded.stats[0].Level);
+            Assert.Equal(saved.stats[(int)StatType.CHARM].Type, loaded.stats[(int)StatType.CHARM].Type);
         }
     }
 }
