@@ -35,6 +35,7 @@ namespace OCD
         private IProfileInterface profile;
         private IGraphicsDeviceService graphics;
         private ITextInterface text;
+        private IAudioInterface audio;
         private Queue<Notification> awards;
         private Stopwatch timer;
 
@@ -60,6 +61,7 @@ namespace OCD
             this.profile = (IProfileInterface)    this.Game.Services.GetService(typeof(IProfileInterface));
             this.graphics = (IGraphicsDeviceService)this.Game.Services.GetService(typeof(IGraphicsDeviceService));
             this.text    = (ITextInterface)       this.Game.Services.GetService(typeof(ITextInterface));
+            this.audio   = (IAudioInterface)      this.Game.Services.GetService(typeof(IAudioInterface));
             // Texture 0 is the shared sprite sheet that Sprite coordinates index in tiles.
             this.sprites = this.asset.LoadTexture(0);
             this.spriteBatch = new SpriteBatch(this.graphics.GraphicsDevice);
@@ -82,7 +84,11 @@ namespace OCD
                 }
             }
             else if (awards.Count > 0)
+            {
+                // The notice comes on screen now, so its sound plays now.
                 this.timer.Start();
+                this.audio.PlaySound(awards.Peek().SoundEffect);
+            }
 
             base.Update(gameTime);
         }

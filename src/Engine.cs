@@ -82,7 +82,7 @@ namespace OCD
             "Fire magic affinity", "Dark magic affinity", "Earth magic affinity", "Poison magic affinity", "Water magic affinity", "Ice magic affinity", "Wind magic affinity", "Lightning magic affinity", "Holy magic affinity", "Status magic affinity",
             "Lowers trade costs", "Improves forging rolls", "Improves forging score", 
             "Improves leveling", "Improves leveling while farming", "Improves leveling while forging", 
-            "Improves skill leveling", "Improves spell leveling",
+            "Improves spell leveling", "Improves skill leveling",
             "Increases earned SP", "Improves gemstone farming", "Improves material farming", "Improves food farming", "Improves loot farming", "Improves level chain bonus", "Improves skill chain bonus", "Improves magic chain bonus", "Improves imagination", "Improves knowledge of recipes", "Improves knowledge of awards", "Improves health leveling", "Improves magic leveling", "Improves stamina leveling", "Improves strength leveling", "Improves intelligence leveling", "Improves dexterity leveling"
         };
         public static string[] SPELL_DESCRIPTION = new string[]

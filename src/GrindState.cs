@@ -139,19 +139,19 @@ namespace OCD {
 			switch(grindType) {
 			case GrindType.LEVEL:
 				expType = "XP";
-				// Level-up is decided against the health stat's Next before the experience is
+				// Level-up is decided against the level stat's Next before the experience is
 				// added, so it compares the whole run's score to the threshold as it stood going
 				// in.
-				if(score >= character.stats[(int)StatType.HEALTH].Next) {
+				if(score >= character.stats[(int)StatType.LEVEL].Next) {
 					levelUp = true;
 				}
 				character.IncreaseExperience(score);
 				// The award checks run after IncreaseExperience so that a level gained in this run
 				// counts.
-				if(character.stats[(int)StatType.HEALTH].Level >= 50) {
+				if(character.stats[(int)StatType.LEVEL].Level >= 50) {
 					profile.UnlockAward(Awards.COMPULSION);
 				}
-				if(character.stats[(int)StatType.HEALTH].Level >= 10) {
+				if(character.stats[(int)StatType.LEVEL].Level >= 10) {
 					profile.UnlockAward(Awards.OBSESSION);
 				}
 				break;

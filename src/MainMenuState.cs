@@ -126,6 +126,14 @@ namespace OCD
             base.Button_A_Pressed();
         }
 
+        public override void Button_Y_Pressed()
+        {
+            // Y opens the sound test, which stops and restarts the main theme itself.
+            audio.PlaySound(Sound.MENU_SELECT);
+            parent.Push(new SoundTestState(parent));
+            base.Button_Y_Pressed();
+        }
+
         public override void Button_B_Pressed()
         {
             audio.PlaySound(Sound.MENU_CANCEL);

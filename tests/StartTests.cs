@@ -51,5 +51,13 @@ namespace OCD.Tests
             Assert.Equal(saved.stats[0].Level, loaded.stats[0].Level);
             Assert.Equal(saved.stats[(int)StatType.CHARM].Type, loaded.stats[(int)StatType.CHARM].Type);
         }
+
+        [Fact]
+        public void YOnTheMainMenuOpensTheSoundTest()
+        {
+            host.StartAtMainMenu();
+            host.Do(() => host.Top.Button_Y_Pressed());
+            Assert.IsType<SoundTestState>(host.Get(() => host.Top));
+        }
     }
 }
