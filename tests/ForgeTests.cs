@@ -69,6 +69,17 @@ namespace OCD.Tests
 
                 host.Do(() => host.Top.Button_B_Pressed());
                 Assert.IsType<GameMenuState>(host.Get(() => host.Top));
+
+                // Equipment, the left arm, then the only piece that fits.
+                host.Push(states => new EquipmentState(states));
+                host.Do(() =>
+                {
+                    host.Top.Button_Down_Pressed();
+                    host.Top.Button_Down_Pressed();
+                    host.Top.Button_A_Pressed();
+                    host.Top.Button_A_Pressed();
+                });
+                Assert.Same(forged, character.equippedItems[(int)EquipmentPosition.LEFT_ARM]);
             }
             finally
             {
