@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Microsoft.Xna.Framework.Input;
 using OCD;
 using Xunit;
@@ -44,8 +46,17 @@ namespace OCD.Tests
             Assert.IsType<SaveState>(host.Get(() => host.Top));
             host.FramesUntil(() => host.Top is MainMenuState);
 
-            host.StartAtMainMenu(trial: false);
-            Character loaded = host.Get(() => host.Service<IProfileInterface>().GetCharacters()[0]);
+            Character loaded;
+            try
+            {
+                host.StartAtMainMenu(trial: false);
+                loaded = host.Get(() => host.Service<IProfileInterface>().GetCharacters()[0]);
+            }
+            finally
+            {
+                // Other tests start from an empty profile.
+                Directory.Delete(Environment.GetEnvironmentVariable("OCD_SAVE_DIR"), true);
+            }
             Assert.NotNull(loaded);
             Assert.Equal(CharacterClass.MAGE, loaded.characterClass);
             Assert.Equal(saved.stats[0].Level, loaded.stats[0].Level);
