@@ -16,9 +16,9 @@ namespace Microsoft.Xna.Framework.GamerServices
         ScenarioMode, SettingUpMatch, TutorialMode, Upgrading, WatchingCredits, WonTheGame
     }
 
-    public enum GamerPrivilegeSetting { Blocked, FriendsOnly, Everyone }
+    public enum GamerPrivilegeSetting { Blocked, Everyone }
 
-    public enum MessageBoxIcon { None, Error, Warning, Alert }
+    public enum MessageBoxIcon { Error, Alert }
 
     public class GamerPrivilegeException : Exception
     {
@@ -39,20 +39,16 @@ namespace Microsoft.Xna.Framework.GamerServices
 
     public class SignedOutEventArgs : EventArgs
     {
-        public SignedOutEventArgs(SignedInGamer gamer) { Gamer = gamer; }
-        public SignedInGamer Gamer { get; private set; }
     }
 
     public abstract class Gamer
     {
         private static readonly SignedInGamerCollection signedInGamers = new SignedInGamerCollection();
 
-        public string Gamertag { get; protected set; }
-
         public static SignedInGamerCollection SignedInGamers { get { return signedInGamers; } }
     }
 
-    /// <summary>The one local gamer of this machine, named after the OS user.</summary>
+    /// <summary>The one local gamer of this machine.</summary>
     public class SignedInGamer : Gamer
     {
         public static event EventHandler<SignedOutEventArgs> SignedOut;
@@ -60,7 +56,6 @@ namespace Microsoft.Xna.Framework.GamerServices
         internal SignedInGamer(PlayerIndex index)
         {
             PlayerIndex = index;
-            Gamertag = Environment.UserName;
             Presence = new GamerPresence();
             Privileges = new GamerPrivileges();
         }
@@ -74,7 +69,7 @@ namespace Microsoft.Xna.Framework.GamerServices
         {
             if (SignedInGamers.Remove(this) && SignedOut != null)
             {
-                SignedOut(null, new SignedOutEventArgs(this));
+                SignedOut(this, new SignedOutEventArgs());
             }
         }
     }
