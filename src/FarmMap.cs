@@ -39,11 +39,6 @@ namespace OCD
     public static class FarmMap
     {
         public static Dictionary<FarmSubtype, FarmSquare[]> SquarePool;
-        /// <summary>
-        /// The five kinds of one farm type take colours 0 to 4 in FarmSubtype order, so the same
-        /// kind always shows the same colour.
-        /// </summary>
-        public static Color[] MapColors = { Color.Red, Color.CornflowerBlue, Color.Green, Color.Yellow, Color.Magenta };
 
         /// <summary>
         /// Five icons a farm type, in FarmSubtype order.
@@ -62,12 +57,14 @@ namespace OCD
             IconPool.Add(FarmType.FOOD, new Sprite[] { new Sprite(12, 31), new Sprite(17, 10), new Sprite(17, 11), new Sprite(17, 12), new Sprite(17, 13) });
             IconPool.Add(FarmType.LOOT, new Sprite[] { new Sprite(17, 14), new Sprite(17, 15), new Sprite(17, 16), new Sprite(17, 17), new Sprite(17, 18) });
 
-            // Each subtype has a single square, drawn with its icon.
+            // Each subtype has a single square, drawn with its icon. The five kinds of one farm
+            // type take the grind colours 0 to 4 in FarmSubtype order, so the same kind always
+            // shows the same colour.
             for (int i = 0; i < 20; i++)
             {
                 FarmSubtype type = (FarmSubtype)i;
                 SquarePool.Add(type, new FarmSquare[] {
-                    new FarmSquare(type, IconPool[(FarmType)(i / 5)][i % 5], MapColors[i % 5]),
+                    new FarmSquare(type, IconPool[(FarmType)(i / 5)][i % 5], GrindMap.MapColors[i % 5]),
                 });
             }
         }

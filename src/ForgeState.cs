@@ -60,10 +60,7 @@ namespace OCD
             dice = new int[DICE_COUNT];
             colors = new int[DICE_COUNT];
             // The first throw is free.
-            for (int i = 0; i < DICE_COUNT; i++)
-            {
-                RollDie(i);
-            }
+            RollAll();
 
             SetPresence(GamerPresenceMode.ScenarioMode);
         }
@@ -109,6 +106,14 @@ namespace OCD
         {
             dice[index] = Global.RANDOM.Next(1, FACES + 1);
             colors[index] = Global.RANDOM.Next(0, DIE_COLORS.Length);
+        }
+
+        private void RollAll()
+        {
+            for (int i = 0; i < DICE_COUNT; i++)
+            {
+                RollDie(i);
+            }
         }
 
         /// <summary>
@@ -268,10 +273,7 @@ namespace OCD
             if (!finished && rollsLeft > 0)
             {
                 rollsLeft--;
-                for (int i = 0; i < DICE_COUNT; i++)
-                {
-                    RollDie(i);
-                }
+                RollAll();
                 audio.PlaySound(Sound.FORGE_ROLL_ALL);
             }
             else if (!finished)
