@@ -99,7 +99,7 @@ namespace OCD
             if (this.timer.IsRunning && awards.Count > 0)
             {
                 Notification award = awards.Peek();
-                spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
                 this.asset.DrawBorder(this.spriteBatch, 216, 390, 200, 40, award.Background);
                 // The icon tile is cut from the sheet by tile coordinates; for example Sprite(15,
                 // 27) starts at 15 * TILE_SIZE across and 27 * TILE_SIZE down.

@@ -125,7 +125,7 @@ namespace OCD
         public virtual void HandleInput(GameTime gameTime)
         {
             // Get current active status
-            if (parent.Game.IsActive == false)
+            if (parent.Game.IsActive == false || Guide.IsVisible)
                 return;
 
             // Check current gamer

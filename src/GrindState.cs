@@ -401,7 +401,7 @@ namespace OCD {
 		/// otherwise
 		/// </returns>
 		public bool CheckForGameover() {
-			if(moves <= 0) {
+			if(!finished && moves <= 0) {
 				Finish();
 				return true;
 			}

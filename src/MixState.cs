@@ -143,12 +143,12 @@ namespace OCD
                 {
                     if (!Guide.IsVisible && currentGamer.Privileges.AllowCommunication != GamerPrivilegeSetting.Blocked)
                     {
-                        string s = "I just mixed a ";
+                        string s = "I just mixed a " + mixedItem.Name + " ";
                         if (mixedItem.Effect != null)
                         {
                             s += "with (+" + mixedItem.Effect.Change + ") " + Constants.SKILL_NAME[(int)mixedItem.Effect.Stat] + " ";
                         }
-                        s += mixedItem.Name + " in the Indie Game \"O.C.D.\" by SymeVan Games.";
+                        s += "in the Indie Game \"O.C.D.\" by SymeVan Games.";
                         int length = s.Length;
                         // The message length is taken before it is appended, so the number added
                         // at the end does not count its own digits.

@@ -89,7 +89,7 @@ namespace OCD
         #region Inherited Methods
         public override void Draw()
         {
-            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.AlphaBlend);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             spriteBatch.Draw(backdrop, Vector2.Zero, Color.White);
 
             this.asset.DrawBorder(this.spriteBatch, 80, 90, 490, 309, Color.Blue);

@@ -1,5 +1,7 @@
 using System.IO;
+using System.Threading;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
 using OCD;
 using Xunit;
 
@@ -55,6 +57,51 @@ namespace OCD.Tests
                 System.Console.SetIn(input);
             }
             Assert.Null(host.Get(() => host.Service<IProfileInterface>().GetCharacters())[0]);
+        }
+
+        /// <summary>A terminal whose one line is typed only when the test says so.</summary>
+        private class WaitingKeyboard : TextReader
+        {
+            public readonly ManualResetEventSlim Typed = new ManualResetEventSlim();
+            public string Line;
+            public override string ReadLine() { Typed.Wait(); return Line; }
+        }
+
+        [Fact]
+        public void PadWaitsWhileTheNameKeyboardIsOpen()
+        {
+            host.StartAtMainMenu();
+            TextReader input = System.Console.In;
+            IInputInterface real = host.Service<IInputInterface>();
+            FakeInput pad = new FakeInput();
+            WaitingKeyboard keyboard = new WaitingKeyboard();
+            System.Console.SetIn(keyboard);
+            host.Do(() => { host.Game.Services.RemoveService(typeof(IInputInterface)); host.Game.Services.AddService(typeof(IInputInterface), pad); });
+            try
+            {
+                host.Do(() => { host.Top.Button_A_Pressed(); host.Top.Button_A_Pressed(); });
+                host.Frames(1);
+                Assert.True(Guide.IsVisible);
+                int depth = host.Get(() => host.Stack.Count);
+                pad.Pressed = new[] { Buttons.B };
+                host.Frames(1);
+                pad.Pressed = new Buttons[0];
+                Assert.Equal(depth, host.Get(() => host.Stack.Count));
+
+                keyboard.Line = "Aria";
+                keyboard.Typed.Set();
+                host.FramesUntil(() => !Guide.IsVisible, 5);
+                Assert.Equal(depth, host.Get(() => host.Stack.Count));
+                Assert.IsType<CreateCharacterState>(host.Get(() => host.Top));
+            }
+            finally
+            {
+                pad.Pressed = new Buttons[0];
+                keyboard.Typed.Set();
+                host.FramesUntil(() => !Guide.IsVisible, 5);
+                host.Do(() => { host.Game.Services.RemoveService(typeof(IInputInterface)); host.Game.Services.AddService(typeof(IInputInterface), real); });
+                System.Console.SetIn(input);
+            }
         }
 
         [Fact]

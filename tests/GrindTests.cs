@@ -1,3 +1,4 @@
+using System.Reflection;
 using OCD;
 using Xunit;
 
@@ -19,6 +20,24 @@ namespace OCD.Tests
             host.Do(() => host.Top.Button_B_Pressed());
 
             Assert.True(host.Get(() => host.Service<IProfileInterface>().GetAwards())[(int)Awards.OBSESSION]);
+        }
+
+        [Fact]
+        public void RunEndedWithBIsNotBankedAgainWhenTheLastMoveRunsOut()
+        {
+            host.StartAtMainMenu();
+            Character character = host.Get(() => host.AddCharacter());
+            GrindState grind = host.Push(states => new GrindState(states, GrindType.MAGIC));
+            typeof(GrindState).GetField("score", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(grind, 10L);
+            host.Do(() => grind.Button_B_Pressed());
+            long ap = character.AP;
+            long lp = character.LP;
+
+            // The last swap's squares still fall and use up the final move.
+            typeof(GrindState).GetField("moves", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(grind, 0L);
+            host.Do(() => grind.CheckForGameover());
+            Assert.Equal(ap, character.AP);
+            Assert.Equal(lp, character.LP);
         }
     }
 }

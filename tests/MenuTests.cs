@@ -1,5 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using OCD;
 using Xunit;
 
@@ -60,6 +61,35 @@ namespace OCD.Tests
                 Guide.ShowSignIn(1, false);
             });
             host.FramesUntil(() => host.Top is TitleState, 2);
+        }
+
+        [Fact]
+        public void SoundTestDrawsItsTextOverItsBox()
+        {
+            host.StartAtMainMenu();
+            host.Push(states => new SoundTestState(states));
+            Color[] pixels = null;
+            int width = 0;
+            host.Do(() =>
+            {
+                GraphicsDevice device = host.Game.GraphicsDevice;
+                device.Clear(Color.Black);
+                host.Top.Draw();
+                width = device.PresentationParameters.BackBufferWidth;
+                pixels = new Color[width * device.PresentationParameters.BackBufferHeight];
+                device.GetBackBufferData(pixels);
+            });
+            // The "Theme" and "Sound" lines sit inside the blue box, clear of its white edges.
+            Vector2 from = Global.AdjustedVector2(100, 104), to = Global.AdjustedVector2(300, 152);
+            int white = 0;
+            for (int y = (int)from.Y; y < (int)to.Y; y++)
+            {
+                for (int x = (int)from.X; x < (int)to.X; x++)
+                {
+                    if (pixels[y * width + x] == Color.White) white++;
+                }
+            }
+            Assert.True(white > 0, "no text is drawn on the sound test's box");
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.IO;
 using OCD;
 using Xunit;
 
@@ -35,6 +36,27 @@ namespace OCD.Tests
             // One is mixed, the other is the award's own reward.
             Assert.Equal(2, host.Get(() => profile.GetInventory()).GetItemCount(ItemMap.Items[197]));
             Assert.True(host.Get(() => profile.GetAwards())[(int)Awards.CONSOLATION]);
+        }
+
+        [Fact]
+        public void SharedMessageNamesTheItemBeforeItsEffect()
+        {
+            host.StartAtMainMenu(trial: false);
+            host.Get(() => host.AddCharacter());
+            MixState mix = host.Push(states => new MixState(states, (Ingredient)ItemMap.Items[45], (Ingredient)ItemMap.Items[81]));
+            TextWriter output = System.Console.Out;
+            StringWriter sent = new StringWriter();
+            System.Console.SetOut(sent);
+            try
+            {
+                host.Do(() => mix.Button_Y_Pressed());
+            }
+            finally
+            {
+                System.Console.SetOut(output);
+            }
+            Item item = ItemMap.Items[189];
+            Assert.Contains("I just mixed a " + item.Name + " with (+" + item.Effect.Change + ") " + Constants.SKILL_NAME[(int)item.Effect.Stat] + " in the Indie Game", sent.ToString());
         }
     }
 }
