@@ -72,11 +72,10 @@ namespace OCD.Tests
         {
             host.StartAtMainMenu();
             TextReader input = System.Console.In;
-            IInputInterface real = host.Service<IInputInterface>();
             FakeInput pad = new FakeInput();
             WaitingKeyboard keyboard = new WaitingKeyboard();
             System.Console.SetIn(keyboard);
-            host.Do(() => { host.Game.Services.RemoveService(typeof(IInputInterface)); host.Game.Services.AddService(typeof(IInputInterface), pad); });
+            IInputInterface real = host.UseInput(pad);
             try
             {
                 host.Do(() => { host.Top.Button_A_Pressed(); host.Top.Button_A_Pressed(); });
@@ -99,7 +98,7 @@ namespace OCD.Tests
                 pad.Pressed = new Buttons[0];
                 keyboard.Typed.Set();
                 host.FramesUntil(() => !Guide.IsVisible, 5);
-                host.Do(() => { host.Game.Services.RemoveService(typeof(IInputInterface)); host.Game.Services.AddService(typeof(IInputInterface), real); });
+                host.UseInput(real);
                 System.Console.SetIn(input);
             }
         }

@@ -89,6 +89,19 @@ namespace OCD.Tests
             return (T)Game.Services.GetService(typeof(T));
         }
 
+        /// <summary>Puts the given input service in place of the game's, and returns the one it replaced.</summary>
+        public IInputInterface UseInput(IInputInterface input)
+        {
+            IInputInterface replaced = null;
+            Do(() =>
+            {
+                replaced = Service<IInputInterface>();
+                Game.Services.RemoveService(typeof(IInputInterface));
+                Game.Services.AddService(typeof(IInputInterface), input);
+            });
+            return replaced;
+        }
+
         public StateManager States
         {
             get

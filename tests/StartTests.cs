@@ -15,8 +15,7 @@ namespace OCD.Tests
         {
             host.Reset();
             FakeInput pad = new FakeInput();
-            IInputInterface real = host.Service<IInputInterface>();
-            host.Do(() => { host.Game.Services.RemoveService(typeof(IInputInterface)); host.Game.Services.AddService(typeof(IInputInterface), pad); });
+            IInputInterface real = host.UseInput(pad);
             try
             {
                 host.FramesUntil(() => host.Top is SelectState);
@@ -26,7 +25,7 @@ namespace OCD.Tests
             finally
             {
                 pad.Pressed = new Buttons[0];
-                host.Do(() => { host.Game.Services.RemoveService(typeof(IInputInterface)); host.Game.Services.AddService(typeof(IInputInterface), real); });
+                host.UseInput(real);
             }
             Assert.NotNull(host.Get(() => host.Service<IProfileInterface>().CurrentPlayer()));
         }
