@@ -160,7 +160,7 @@ namespace OCD
 					board[i][j].border = SetBorder( i,j,board[i][j].type );
 				}
 			}
-			SetPresence( GamerPresenceMode.WonTheGame );
+			SetPresence( (GamerPresenceMode)57 );
 		}
 
 		/// <summary>

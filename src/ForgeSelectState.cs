@@ -76,11 +76,10 @@ namespace OCD
 
             if (itemSelected)
             {
-                // Both border heights come from the total inventory.items count, not from either
-                // list, clamped to 1..3 rows: for example 0 items gives 1 * 36 + 6 = 42 pixels and
-                // 10 items gives 3 * 36 + 6 = 114.
-                asset.DrawBorder(spriteBatch, 80, 090, 490, Math.Min(Math.Max(1, inventory.items.Count), maxIndex + 1) * 36 + 6, Color.DarkBlue);
-                asset.DrawBorder(spriteBatch, 80, 280, 490, Math.Min(Math.Max(1, inventory.items.Count), maxIndex + 1) * 36 + 6, Color.Blue);
+                // Each border height comes from its own list's count, clamped to 1..3 rows: for
+                // example 0 entries gives 1 * 36 + 6 = 42 pixels and 10 gives 3 * 36 + 6 = 114.
+                asset.DrawBorder(spriteBatch, 80, 090, 490, Math.Min(Math.Max(1, itemInventory.Count), maxIndex + 1) * 36 + 6, Color.DarkBlue);
+                asset.DrawBorder(spriteBatch, 80, 280, 490, Math.Min(Math.Max(1, componentInventory.Count), maxIndex + 1) * 36 + 6, Color.Blue);
 
                 // While choosing the modifier, B steps back to the equipment list, so its label
                 // reads "Change" rather than "Back".
@@ -89,8 +88,8 @@ namespace OCD
             }
             else
             {
-                asset.DrawBorder(spriteBatch, 80, 090, 490, Math.Min(Math.Max(1, inventory.items.Count), maxIndex + 1) * 36 + 6, Color.Blue);
-                asset.DrawBorder(spriteBatch, 80, 280, 490, Math.Min(Math.Max(1, inventory.items.Count), maxIndex + 1) * 36 + 6, Color.DarkBlue);
+                asset.DrawBorder(spriteBatch, 80, 090, 490, Math.Min(Math.Max(1, itemInventory.Count), maxIndex + 1) * 36 + 6, Color.Blue);
+                asset.DrawBorder(spriteBatch, 80, 280, 490, Math.Min(Math.Max(1, componentInventory.Count), maxIndex + 1) * 36 + 6, Color.DarkBlue);
 
                 spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 402), new Rectangle(AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].X, AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                 text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1, "Back", Color.White, Color.Black, Global.AdjustedVector2(515, 410));

@@ -326,6 +326,7 @@ namespace OCD {
 		/// <summary>
 		/// Each update counts down every square's step. Only once all steps reach zero does the
 		/// pending movement resolve, so input that is gated on swapping waits for the animation.
+		/// Once the run is finished nothing more resolves, so the score stays as it was banked.
 		/// </summary>
 		public override void Update(GameTime gameTime) {
 			base.Update(gameTime);
@@ -338,7 +339,7 @@ namespace OCD {
 					}
 				}
 			}
-			if(!check) {
+			if(!check && !finished) {
 				swapping = false;
 				switch(movement) {
 				case Movement.SWAPPING:

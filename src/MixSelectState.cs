@@ -60,16 +60,16 @@ namespace OCD
             if (itemSelected)
             {
                 //Btn: Change
-                this.asset.DrawBorder(spriteBatch, 80, 90, 490, Math.Min(Math.Max(1, inventory.items.Count), maxIndex + 1) * 36 + 6, Color.DarkBlue);
-                this.asset.DrawBorder(spriteBatch, 80, 280, 490, Math.Min(Math.Max(1, inventory.items.Count), maxIndex + 1) * 36 + 6, Color.Blue);
+                this.asset.DrawBorder(spriteBatch, 80, 90, 490, Math.Min(Math.Max(1, ingredientInventory.Count), maxIndex + 1) * 36 + 6, Color.DarkBlue);
+                this.asset.DrawBorder(spriteBatch, 80, 280, 490, Math.Min(Math.Max(1, ingredientInventory.Count), maxIndex + 1) * 36 + 6, Color.Blue);
                 this.spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 384 + 18), new Rectangle(AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].X, AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                 this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, "Change", false, Color.White, Color.Black, Global.AdjustedVector2(515, 384 + 26));
             }
             else
             {
                 //Btn: Back
-                this.asset.DrawBorder(spriteBatch, 80, 90, 490, Math.Min(Math.Max(1, inventory.items.Count), maxIndex + 1) * 36 + 6, Color.Blue);
-                this.asset.DrawBorder(spriteBatch, 80, 280, 490, Math.Min(Math.Max(1, inventory.items.Count), maxIndex + 1) * 36 + 6, Color.DarkBlue);
+                this.asset.DrawBorder(spriteBatch, 80, 90, 490, Math.Min(Math.Max(1, ingredientInventory.Count), maxIndex + 1) * 36 + 6, Color.Blue);
+                this.asset.DrawBorder(spriteBatch, 80, 280, 490, Math.Min(Math.Max(1, ingredientInventory.Count), maxIndex + 1) * 36 + 6, Color.DarkBlue);
                 this.spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 384 + 18), new Rectangle(AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].X, AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                 this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, "Back", false, Color.White, Color.Black, Global.AdjustedVector2(515, 384 + 26));
             }

@@ -149,10 +149,7 @@ namespace OCD
                             s += "with (+" + mixedItem.Effect.Change + ") " + Constants.SKILL_NAME[(int)mixedItem.Effect.Stat] + " ";
                         }
                         s += "in the Indie Game \"O.C.D.\" by SymeVan Games.";
-                        int length = s.Length;
-                        // The message length is taken before it is appended, so the number added
-                        // at the end does not count its own digits.
-                        Guide.ShowComposeMessage(currentGamer.PlayerIndex, s + length, null);
+                        Guide.ShowComposeMessage(currentGamer.PlayerIndex, s, null);
                     }
                 }
                 catch

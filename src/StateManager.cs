@@ -43,7 +43,11 @@ namespace OCD
 
         private void SignedInGamer_SignedOut(object sender, SignedOutEventArgs e)
         {
-            // Clear drops the states without calling Dispose on them, unlike Pop.
+            // Every dropped state is disposed, as Pop does, before the stack is cleared.
+            foreach (BaseState state in this.stateList)
+            {
+                state.Dispose();
+            }
             this.stateList.Clear();
             this.stateList.Add(new StartState(this));
         }

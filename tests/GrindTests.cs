@@ -39,5 +39,24 @@ namespace OCD.Tests
             Assert.Equal(ap, character.AP);
             Assert.Equal(lp, character.LP);
         }
+
+        [Fact]
+        public void RunEndedWithBDuringASwapKeepsTheScoreItBanked()
+        {
+            host.StartAtMainMenu();
+            host.Get(() => host.AddCharacter());
+            GrindState grind = host.Push(states => new GrindState(states, GrindType.MAGIC));
+            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            GrindSquare[][] board = (GrindSquare[][])typeof(GrindState).GetField("board", flags).GetValue(grind);
+            host.Do(() =>
+            {
+                // The swap has just made a line of three when B ends the run.
+                for (int x = 0; x < 3; x++) board[0][x] = board[0][0];
+                typeof(GrindState).GetField("movement", flags).SetValue(grind, Movement.SWAPPING);
+                grind.Button_B_Pressed();
+            });
+            host.Frames(2);
+            Assert.Equal(0L, typeof(GrindState).GetField("score", flags).GetValue(grind));
+        }
     }
 }

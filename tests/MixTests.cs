@@ -57,6 +57,7 @@ namespace OCD.Tests
             }
             Item item = ItemMap.Items[189];
             Assert.Contains("I just mixed a " + item.Name + " with (+" + item.Effect.Change + ") " + Constants.SKILL_NAME[(int)item.Effect.Stat] + " in the Indie Game", sent.ToString());
+            Assert.EndsWith(".", sent.ToString().TrimEnd());
         }
     }
 }
