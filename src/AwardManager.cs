@@ -63,7 +63,7 @@ namespace OCD
             this.text    = (ITextInterface)       this.Game.Services.GetService(typeof(ITextInterface));
             this.audio   = (IAudioInterface)      this.Game.Services.GetService(typeof(IAudioInterface));
             // Texture 0 is the shared sprite sheet that Sprite coordinates index in tiles.
-            this.sprites = this.asset.LoadTexture(0);
+            this.sprites = this.asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
             this.spriteBatch = new SpriteBatch(this.graphics.GraphicsDevice);
             base.Initialize();
         }

@@ -64,7 +64,7 @@ namespace OCD
 
             // Render objects
             spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
-            backdrop = asset.LoadTexture(5);
+            backdrop = asset.LoadTexture(AssetManager.TEXTURE_BACKDROP);
 
             // Current player and input repeat timer
             currentGamer = profile.CurrentPlayer();

@@ -45,8 +45,8 @@ namespace OCD
         
         public CreateCharacterState(StateManager newParent, CharacterState newState, int newCharacterIndex) : base(newParent)
         {
-            sprites = asset.LoadTexture(0);
-            xpBar = asset.LoadTexture(4);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             index = 0;
             menuText = new String[5] 
             { 

@@ -42,8 +42,8 @@ namespace OCD
         public DeleteCharacterState(StateManager newParent, CharacterState newState, int newIndex)
             : base(newParent)
         {
-            this.sprites = asset.LoadTexture(0);
-            this.xpBar = asset.LoadTexture(4);
+            this.sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            this.xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             this.index = 0;
 

@@ -63,10 +63,10 @@ namespace OCD
 			this.finishIndex = 0;
 			this.finished = false;
 			this.character = profile.GetCharacters()[ profile.GetCurrentCharacter() ];
-			this.sprites = asset.LoadTexture( 0 );
-			this.background = asset.LoadTexture( 1 );
-			this.energyBar = asset.LoadTexture( 3 );
-			this.xpBar = asset.LoadTexture( 4 );
+			this.sprites = asset.LoadTexture( AssetManager.TEXTURE_GAME_SPRITES );
+			this.background = asset.LoadTexture( AssetManager.TEXTURE_GAME_BACKGROUND );
+			this.energyBar = asset.LoadTexture( AssetManager.TEXTURE_VERTICAL_BAR );
+			this.xpBar = asset.LoadTexture( AssetManager.TEXTURE_XP_BAR );
 			this.offset = new Vector2( AssetManager.TILE_SIZE * 2 - 8,60 );
 			this.energy = character.GetAdjustedStatLevel( StatType.STAMINA );
 			this.maxEnergy = this.energy;

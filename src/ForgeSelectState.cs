@@ -48,7 +48,7 @@ namespace OCD
             : base(newParent)
         {
             audio.PlayMusic(Music.FORGE);
-            sprites = asset.LoadTexture(0);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
 
             index1 = 0;
             topIndex1 = 0;
@@ -58,7 +58,7 @@ namespace OCD
 
             itemSelected = false;
 
-            xpBar = asset.LoadTexture(4);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             // The lists are taken once here, so they are not refetched while this screen is open.
             character = profile.GetCharacters()[profile.GetCurrentCharacter()];

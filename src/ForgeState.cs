@@ -47,8 +47,8 @@ namespace OCD
         public ForgeState(StateManager newParent, Equipment newItem, Component newComponent)
             : base(newParent)
         {
-            sprites = asset.LoadTexture(0);
-            xpBar = asset.LoadTexture(4);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             item = newItem;
             component = newComponent;

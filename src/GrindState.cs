@@ -60,11 +60,11 @@ namespace OCD {
 			grindType = newType;
 			
 			character = profile.GetCharacters()[profile.GetCurrentCharacter()];
-			sprites = asset.LoadTexture(0);
-			background = asset.LoadTexture(2);
+			sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+			background = asset.LoadTexture(AssetManager.TEXTURE_GAME_BACKGROUND_2);
 			spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
-            energyBar = asset.LoadTexture(3);
-            xpBar = asset.LoadTexture(4);
+            energyBar = asset.LoadTexture(AssetManager.TEXTURE_VERTICAL_BAR);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 			
 			bonusLP = 0;
 			drops = 0;

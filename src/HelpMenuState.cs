@@ -27,8 +27,8 @@ namespace OCD
             : base(newParent)
         {
             index = 0;
-            sprites = asset.LoadTexture(0);
-            xpBar = asset.LoadTexture(4);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             index = 0;
             menuText = new String[] { "Overview", "Grinding", "Farming", "Trading", "Forging", "Mixing", "Awards" };

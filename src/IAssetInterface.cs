@@ -6,8 +6,8 @@ namespace OCD
     public interface IAssetInterface
     {
         /// <summary>
-        /// Asset ids are plain numbers; 0 is the sprite sheet and 4 the bar image drawn by the
-        /// sound test screen.
+        /// Asset ids are the AssetManager.TEXTURE_ constants, e.g. TEXTURE_GAME_SPRITES for the
+        /// sprite sheet.
         /// </summary>
         Texture2D LoadTexture(int assetID);
         void DrawBorder(SpriteBatch spriteBatch, int x, int y, int width, int height, Color color);

@@ -33,13 +33,13 @@ namespace OCD
             : base(newParent)
         {
             audio.PlayMusic(Music.MIX);
-            this.sprites = asset.LoadTexture(0);
+            this.sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
             this.index1 = 0;
             this.topIndex1 = 0;
             this.index2 = 0;
             this.topIndex2 = 0;
             itemSelected = false;
-            xpBar = asset.LoadTexture(4);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             // The current character is looked up by its index in the profile's character
             // collection, and the value is cast to Character.
             character = (Character)profile.GetCharacters()[profile.GetCurrentCharacter()];

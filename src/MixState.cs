@@ -25,8 +25,8 @@ namespace OCD
         public MixState(StateManager newParent, Ingredient ingredientComponent1, Ingredient ingredientComponent2)
             : base(newParent)
         {
-            sprites = asset.LoadTexture(0);
-            xpBar = asset.LoadTexture(4);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             newRecipe = false;
 

@@ -24,8 +24,8 @@ namespace OCD
         
         public PurchaseState(StateManager newParent) : base(newParent)
         {
-            sprites = asset.LoadTexture(0);
-            xpBar = asset.LoadTexture(4);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             index = 0;
             // Index 0 is the buy option; Button_A_Pressed checks for it by number.

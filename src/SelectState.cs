@@ -13,7 +13,7 @@ namespace OCD
         public SelectState(StateManager newParent)
             : base(newParent)
         {
-            title = asset.LoadTexture(7);
+            title = asset.LoadTexture(AssetManager.TEXTURE_TITLE);
             SetPresence(GamerPresenceMode.AtTitle);
         }
 

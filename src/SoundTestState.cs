@@ -33,8 +33,8 @@ namespace OCD
         public SoundTestState(StateManager newParent)
             : base(newParent)
         {
-            this.sprites = this.asset.LoadTexture(0);
-            this.xpBar = this.asset.LoadTexture(4);
+            this.sprites = this.asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            this.xpBar = this.asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
 
             this.index1 = 0;
             this.index2 = 0;

@@ -20,8 +20,8 @@ namespace OCD
         public StatState(StateManager newParent)
             : base(newParent)
         {
-            sprites = asset.LoadTexture(0);
-            xpBar = asset.LoadTexture(4);
+            sprites = asset.LoadTexture(AssetManager.TEXTURE_GAME_SPRITES);
+            xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             lpSprite = GrindMap.IconPool[GrindType.LEVEL];
             index = 0;
             // There are six icons, one per row of skillStats in the same order. Both arrays must

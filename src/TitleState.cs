@@ -31,8 +31,8 @@ namespace OCD
             fadeState = 0;
             timer = new Stopwatch();
             timer.Start();
-            logo = asset.LoadTexture(6);
-            title = asset.LoadTexture(7);
+            logo = asset.LoadTexture(AssetManager.TEXTURE_LOGO);
+            title = asset.LoadTexture(AssetManager.TEXTURE_TITLE);
             SetPresence((GamerPresenceMode)47);
         }
 
