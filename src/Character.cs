@@ -337,7 +337,7 @@ namespace OCD
                 // each step adds one level. Next is not adjusted here.
                 if (name == StatType.LEVEL)
                 {
-                    LP += (long)stat.Level * 50;
+                    LP += stat.Level * 50;
                 }
             }
         }

@@ -204,7 +204,7 @@ namespace OCD {
 			
 			if(!finished) {
 				//Draw Energy Bar
-				int height = (int)(((float)moves/(float)maxMoves)*386);
+				int height = (int)(((float)moves/maxMoves)*386);
 				Rectangle e = new Rectangle(0, 386-height, 16, height);
 				spriteBatch.Draw(energyBar, Global.AdjustedVector2(AssetManager.TILE_SIZE*(BOARD_WIDTH+3)-8, AssetManager.TILE_SIZE+e.Top), e, energyColor);
 				text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1.0f, energyType, true, Color.White, Color.Black, Global.AdjustedVector2(AssetManager.TILE_SIZE*(BOARD_WIDTH+3), 423));

@@ -58,7 +58,7 @@ namespace OCD
                 for (int i = topIndex; i <= topIndex + maxIndex && i < inventory.items.Count; ++i)
                 {
                     textIndex = i - topIndex;
-                    spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 96 + (textIndex) * 36), new Rectangle(AssetManager.TILE_SIZE * (int)inventory.items[i].Entry.Image.X, AssetManager.TILE_SIZE * (int)inventory.items[i].Entry.Image.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+                    spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 96 + (textIndex) * 36), new Rectangle(AssetManager.TILE_SIZE * inventory.items[i].Entry.Image.X, AssetManager.TILE_SIZE * inventory.items[i].Entry.Image.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                     if(i == index)
                     {
                         text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, inventory.items[i].Entry.Name, false, glowColor, Color.Black, Global.AdjustedVector2(126, 104 + (textIndex) * 36));
@@ -104,12 +104,12 @@ namespace OCD
                             // Button_A_Pressed use the item.
                             if (character != null)
                             {
-                                spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 374), new Rectangle(AssetManager.TILE_SIZE * (int)BorderMap.Buttons[ButtonType.A].X, AssetManager.TILE_SIZE * (int)BorderMap.Buttons[ButtonType.A].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+                                spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 374), new Rectangle(AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.A].X, AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.A].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                             }
                         }
                         break;
                 }
-                spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 374), new Rectangle(AssetManager.TILE_SIZE * (int)BorderMap.Buttons[ButtonType.X].X, AssetManager.TILE_SIZE * (int)BorderMap.Buttons[ButtonType.X].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+                spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 374), new Rectangle(AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.X].X, AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.X].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                 text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "Discard", false, Color.White, Color.Black, Global.AdjustedVector2(515, 382));
             }
             else
@@ -117,7 +117,7 @@ namespace OCD
                 text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "No items", false, glowColor, Color.Black, Global.AdjustedVector2(126, 104));
             }
             
-            spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 402), new Rectangle(AssetManager.TILE_SIZE * (int)BorderMap.Buttons[ButtonType.B].X, AssetManager.TILE_SIZE * (int)BorderMap.Buttons[ButtonType.B].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+            spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 402), new Rectangle(AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].X, AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
             text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "Back", false, Color.White, Color.Black, Global.AdjustedVector2(515, 410));
             
             spriteBatch.Draw(sprites, Global.AdjustedVector2(50, AssetManager.TILE_SIZE * (index - topIndex) + 96), Global.CURSOR_AREA, Color.White);

@@ -41,8 +41,8 @@ namespace OCD
             itemSelected = false;
             xpBar = asset.LoadTexture(AssetManager.TEXTURE_XP_BAR);
             // The current character is looked up by its index in the profile's character
-            // collection, and the value is cast to Character.
-            character = (Character)profile.GetCharacters()[profile.GetCurrentCharacter()];
+            // collection.
+            character = profile.GetCharacters()[profile.GetCurrentCharacter()];
             inventory = profile.GetInventory();
             // ingredientInventory is read once when the screen is created. Counts and row
             // positions are not reloaded while this screen is open.

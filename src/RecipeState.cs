@@ -71,10 +71,10 @@ namespace OCD
                     // Row position within the visible window, used for y; i itself indexes the
                     // whole list.
                     textIndex = i - topIndex;
-                    spriteBatch.Draw(sprites, Global.AdjustedVector2(50, 104 + (maxIndex + 2) * 36), new Rectangle(AssetManager.TILE_SIZE * (int)BorderMap.Plus.X, AssetManager.TILE_SIZE * (int)BorderMap.Plus.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+                    spriteBatch.Draw(sprites, Global.AdjustedVector2(50, 104 + (maxIndex + 2) * 36), new Rectangle(AssetManager.TILE_SIZE * BorderMap.Plus.X, AssetManager.TILE_SIZE * BorderMap.Plus.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                     if (recipes[i])
                     {
-                        spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 96 + (textIndex) * 36), new Rectangle(AssetManager.TILE_SIZE * (int)ItemMap.Items[i + MixMap.INDEX_OFFSET].Image.X, AssetManager.TILE_SIZE * (int)ItemMap.Items[i + MixMap.INDEX_OFFSET].Image.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+                        spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 96 + (textIndex) * 36), new Rectangle(AssetManager.TILE_SIZE * ItemMap.Items[i + MixMap.INDEX_OFFSET].Image.X, AssetManager.TILE_SIZE * ItemMap.Items[i + MixMap.INDEX_OFFSET].Image.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                         if (i == index)
                         {
                             text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, ItemMap.Items[i + MixMap.INDEX_OFFSET].Name, false, glowColor, Color.Black, Global.AdjustedVector2(126, 104 + (textIndex) * 36));
@@ -94,9 +94,9 @@ namespace OCD
                             {
                                 // The ingredient lines sit below the list, at rows maxIndex + 2
                                 // and maxIndex + 3, so they never overlap a list row.
-                                spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 96 + (maxIndex + 2) * 36), new Rectangle(AssetManager.TILE_SIZE * (int)ItemMap.Items[ingredient1Index].Image.X, AssetManager.TILE_SIZE * (int)ItemMap.Items[ingredient1Index].Image.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+                                spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 96 + (maxIndex + 2) * 36), new Rectangle(AssetManager.TILE_SIZE * ItemMap.Items[ingredient1Index].Image.X, AssetManager.TILE_SIZE * ItemMap.Items[ingredient1Index].Image.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                                 text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, ItemMap.Items[ingredient1Index].Name, false, Color.White, Color.Black, Global.AdjustedVector2(126, 104 + (maxIndex + 2) * 36));
-                                spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 96 + (maxIndex + 3) * 36), new Rectangle(AssetManager.TILE_SIZE * (int)ItemMap.Items[ingredient2Index].Image.X, AssetManager.TILE_SIZE * (int)ItemMap.Items[ingredient2Index].Image.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+                                spriteBatch.Draw(sprites, Global.AdjustedVector2(86, 96 + (maxIndex + 3) * 36), new Rectangle(AssetManager.TILE_SIZE * ItemMap.Items[ingredient2Index].Image.X, AssetManager.TILE_SIZE * ItemMap.Items[ingredient2Index].Image.Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
                                 text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, ItemMap.Items[ingredient2Index].Name, false, Color.White, Color.Black, Global.AdjustedVector2(126, 104 + (maxIndex + 3) * 36));
                             }
                         }
@@ -126,7 +126,7 @@ namespace OCD
             {
                 text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "No recipes", false, glowColor, Color.Black, Global.AdjustedVector2(126, 104));
             }
-            spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 402), new Rectangle(AssetManager.TILE_SIZE * (int)BorderMap.Buttons[ButtonType.B].X, AssetManager.TILE_SIZE * (int)BorderMap.Buttons[ButtonType.B].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
+            spriteBatch.Draw(sprites, Global.AdjustedVector2(480, 402), new Rectangle(AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].X, AssetManager.TILE_SIZE * BorderMap.Buttons[ButtonType.B].Y, AssetManager.TILE_SIZE, AssetManager.TILE_SIZE), Color.White);
             text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "Back", false, Color.White, Color.Black, Global.AdjustedVector2(515, 410));
 
             // Cursor y follows the selection's offset from topIndex, so it stays within the
