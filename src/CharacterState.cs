@@ -310,10 +310,10 @@ namespace OCD
                 text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, Constants.CLASS_DESCRIPTION[(int)characters[index].characterClass], true, Color.White, Color.Black, Global.AdjustedVector2(415, 90));
 
                 //Show level
-                text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "" + characters[index].stats[0].Level, true, Color.White, Color.Black, Global.AdjustedVector2(415, 115));
+                text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "" + characters[index].stats[(int)StatType.LEVEL].Level, true, Color.White, Color.Black, Global.AdjustedVector2(415, 115));
 
                 //Show xp
-                text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "" + characters[index].stats[0].Next, true, Color.White, Color.Black, Global.AdjustedVector2(415, 140));
+                text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, "" + characters[index].stats[(int)StatType.LEVEL].Next, true, Color.White, Color.Black, Global.AdjustedVector2(415, 140));
                 #endregion
 
                 #region Right column text

@@ -152,10 +152,10 @@ namespace OCD
                 // The class enum value is used directly as the array index, so it must lie within
                 // CLASS_DESCRIPTION's bounds.
                 this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, Constants.CLASS_DESCRIPTION[(int)this.character.characterClass], true, Color.White, Color.Black, Global.AdjustedVector2(415, 90));
-                // stats[0] supplies the overall level and the "Next" value shown in the upper
-                // panel.
-                this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, "" + this.character.stats[0].Level, true, Color.White, Color.Black, Global.AdjustedVector2(415, 115));
-                this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, "" + this.character.stats[0].Next, true, Color.White, Color.Black, Global.AdjustedVector2(415, 140));
+                // The LEVEL stat supplies the overall level and the "Next" value shown in the
+                // upper panel.
+                this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, "" + this.character.stats[(int)StatType.LEVEL].Level, true, Color.White, Color.Black, Global.AdjustedVector2(415, 115));
+                this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, "" + this.character.stats[(int)StatType.LEVEL].Next, true, Color.White, Color.Black, Global.AdjustedVector2(415, 140));
 
                 this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, "" + this.character.GetAdjustedStatLevel(StatType.HEALTH), true, Color.White, Color.Black, Global.AdjustedVector2(336, 192));
                 this.text.DrawTextOutline(this.spriteBatch, FontType.MENU_12, 1.5f, 1, "" + this.character.GetAdjustedStatLevel(StatType.MAGIC), true, Color.White, Color.Black, Global.AdjustedVector2(336, 228));

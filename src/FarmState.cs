@@ -173,79 +173,79 @@ namespace OCD
 			double points = 0;
 			switch( farmType ) {
 				case FarmType.MATERIAL:
-					points += character.spells[18].Level;
-					points += character.spells[19].Level * 1.025;
-					points += character.spells[20].Level * 1.05;
-					points += character.spells[21].Level;
-					points += character.spells[22].Level * 1.06;
-					points += character.spells[23].Level * 1.03;
-					points += character.spells[24].Level * 1.05;
-					points += character.spells[25].Level * 1.075;
-					points += character.spells[26].Level;
-					points += character.spells[27].Level;
-					points += character.spells[28].Level * 1.05;
-					points += character.spells[29].Level * 1.03;
-					points += character.spells[30].Level * 1.025;
-					points += character.spells[31].Level * 1.05;
-					points += character.spells[32].Level * 1.06;
-					points += character.spells[33].Level * 1.075;
+					points += character.spells[(int)SpellType.UPHEAVAL].Level;
+					points += character.spells[(int)SpellType.EARTHQUAKE].Level * 1.025;
+					points += character.spells[(int)SpellType.BOULDER].Level * 1.05;
+					points += character.spells[(int)SpellType.STONE_PALM].Level;
+					points += character.spells[(int)SpellType.STONE_FIST].Level * 1.06;
+					points += character.spells[(int)SpellType.SUDDEN_IMPACT].Level * 1.03;
+					points += character.spells[(int)SpellType.ROCK_SLIDE].Level * 1.05;
+					points += character.spells[(int)SpellType.LUNAR_COLLAPSE].Level * 1.075;
+					points += character.spells[(int)SpellType.POISON_OAK].Level;
+					points += character.spells[(int)SpellType.SLUDGE].Level;
+					points += character.spells[(int)SpellType.BOILS].Level * 1.05;
+					points += character.spells[(int)SpellType.POISON_TIP].Level * 1.03;
+					points += character.spells[(int)SpellType.ACID_BALL].Level * 1.025;
+					points += character.spells[(int)SpellType.CONTAMINATE].Level * 1.05;
+					points += character.spells[(int)SpellType.INFECT].Level * 1.06;
+					points += character.spells[(int)SpellType.PLAGUE].Level * 1.075;
 					break;
 				case FarmType.GEMS:
-					points += character.spells[66].Level;
-					points += character.spells[67].Level * 1.025;
-					points += character.spells[68].Level;
-					points += character.spells[69].Level * 1.05;
-					points += character.spells[70].Level * 1.06;
-					points += character.spells[71].Level * 1.03;
-					points += character.spells[72].Level * 1.075;
-					points += character.spells[73].Level * 1.05;
-					points += character.spells[74].Level * 1.085;
-					points += character.spells[75].Level;
-					points += character.spells[76].Level;
-					points += character.spells[77].Level * 1.05;
-					points += character.spells[78].Level * 1.03;
-					points += character.spells[79].Level * 1.075;
-					points += character.spells[80].Level * 1.025;
-					points += character.spells[81].Level * 1.04;
-					points += character.spells[82].Level * 1.03;
-					points += character.spells[83].Level * 1.025;
-					points += character.spells[84].Level * 1.025;
+					points += character.spells[(int)SpellType.ASCENSION].Level;
+					points += character.spells[(int)SpellType.HEAL].Level * 1.025;
+					points += character.spells[(int)SpellType.CURE].Level;
+					points += character.spells[(int)SpellType.RESURRECTION].Level * 1.05;
+					points += character.spells[(int)SpellType.ANGELIC_CHORUS].Level * 1.06;
+					points += character.spells[(int)SpellType.ANGELIC_SPIRIT].Level * 1.03;
+					points += character.spells[(int)SpellType.SERAPHIM_PROTECTION].Level * 1.075;
+					points += character.spells[(int)SpellType.SERAPHIM_RETAILIATION].Level * 1.05;
+					points += character.spells[(int)SpellType.DIVINE_INTERVENTION].Level * 1.085;
+					points += character.spells[(int)SpellType.ENFLAME].Level;
+					points += character.spells[(int)SpellType.FROSTBITE].Level;
+					points += character.spells[(int)SpellType.ENVIGORATE].Level * 1.05;
+					points += character.spells[(int)SpellType.CORRUPT].Level * 1.03;
+					points += character.spells[(int)SpellType.DECAY].Level * 1.075;
+					points += character.spells[(int)SpellType.RADIATE].Level * 1.025;
+					points += character.spells[(int)SpellType.BLOODLUST].Level * 1.04;
+					points += character.spells[(int)SpellType.ENCASE].Level * 1.03;
+					points += character.spells[(int)SpellType.SHARPEN].Level * 1.025;
+					points += character.spells[(int)SpellType.INFUSION].Level * 1.025;
 					break;
 				case FarmType.FOOD:
-					points += character.spells[34].Level;
-					points += character.spells[35].Level * 1.025;
-					points += character.spells[36].Level * 1.05;
-					points += character.spells[37].Level;
-					points += character.spells[38].Level * 1.06;
-					points += character.spells[39].Level * 1.03;
-					points += character.spells[40].Level * 1.05;
-					points += character.spells[41].Level * 1.075;
-					points += character.spells[42].Level;
-					points += character.spells[43].Level;
-					points += character.spells[44].Level * 1.05;
-					points += character.spells[45].Level * 1.03;
-					points += character.spells[46].Level * 1.075;
-					points += character.spells[47].Level * 1.025;
-					points += character.spells[48].Level * 1.05;
-					points += character.spells[49].Level * 1.09;
+					points += character.spells[(int)SpellType.HYDROSPHERE].Level;
+					points += character.spells[(int)SpellType.SPLASH].Level * 1.025;
+					points += character.spells[(int)SpellType.TIDAL_WAVE].Level * 1.05;
+					points += character.spells[(int)SpellType.WATER_PLUME].Level;
+					points += character.spells[(int)SpellType.WATER_SPOUT].Level * 1.06;
+					points += character.spells[(int)SpellType.SPRAY].Level * 1.03;
+					points += character.spells[(int)SpellType.DROPLET].Level * 1.05;
+					points += character.spells[(int)SpellType.EVAPORITION].Level * 1.075;
+					points += character.spells[(int)SpellType.ICE].Level;
+					points += character.spells[(int)SpellType.ICE_CRYSTAL].Level;
+					points += character.spells[(int)SpellType.ICE_SHARDS].Level * 1.05;
+					points += character.spells[(int)SpellType.SNOWSTORM].Level * 1.03;
+					points += character.spells[(int)SpellType.FLASH_FREEZE].Level * 1.075;
+					points += character.spells[(int)SpellType.SOLIDIFY].Level * 1.025;
+					points += character.spells[(int)SpellType.ICEQUAKE].Level * 1.05;
+					points += character.spells[(int)SpellType.ABSOLUTE_ZERO].Level * 1.09;
 					break;
 				case FarmType.LOOT:
-					points += character.spells[50].Level;
-					points += character.spells[51].Level * 1.025;
-					points += character.spells[52].Level * 1.05;
-					points += character.spells[53].Level;
-					points += character.spells[54].Level * 1.06;
-					points += character.spells[55].Level * 1.03;
-					points += character.spells[56].Level * 1.04;
-					points += character.spells[57].Level * 1.05;
-					points += character.spells[58].Level;
-					points += character.spells[59].Level;
-					points += character.spells[60].Level * 1.025;
-					points += character.spells[61].Level * 1.035;
-					points += character.spells[62].Level * 1.05;
-					points += character.spells[63].Level * 1.025;
-					points += character.spells[64].Level * 1.075;
-					points += character.spells[65].Level * 1.07;
+					points += character.spells[(int)SpellType.SWIRL].Level;
+					points += character.spells[(int)SpellType.FOG].Level * 1.025;
+					points += character.spells[(int)SpellType.TORNADO].Level * 1.05;
+					points += character.spells[(int)SpellType.TURBULANCE].Level;
+					points += character.spells[(int)SpellType.WIND_SHEAR].Level * 1.06;
+					points += character.spells[(int)SpellType.FLIGHT].Level * 1.03;
+					points += character.spells[(int)SpellType.LAUNCH].Level * 1.04;
+					points += character.spells[(int)SpellType.SUPERSONIC].Level * 1.05;
+					points += character.spells[(int)SpellType.SPARK].Level;
+					points += character.spells[(int)SpellType.ELECTROCUTE].Level;
+					points += character.spells[(int)SpellType.LIGHTNING_BOLT].Level * 1.025;
+					points += character.spells[(int)SpellType.DOUBLE_STRIKE].Level * 1.035;
+					points += character.spells[(int)SpellType.TRIPLE_STRIKE].Level * 1.05;
+					points += character.spells[(int)SpellType.ELECTRON_CHARGE].Level * 1.025;
+					points += character.spells[(int)SpellType.BALL_LIGHTNING].Level * 1.075;
+					points += character.spells[(int)SpellType.STARBURST].Level * 1.07;
 					break;
 			}
 			// The guard keeps a zero total at 0 instead of dividing it.
@@ -307,12 +307,12 @@ namespace OCD
 					bonusAP += GetBonusAP();
 					character.IncreaseExperience( bonusExp );
 					character.AP += bonusAP;
-					// Both award checks read stats[0] after the experience has been added, so a
+					// Both award checks read the LEVEL stat after the experience has been added, so a
 					// level reached by this bonus counts.
-					if( character.stats[0].Level >= 50 ) {
+					if( character.stats[(int)StatType.LEVEL].Level >= 50 ) {
 						profile.UnlockAward( Awards.COMPULSION );
 					}
-					if( character.stats[0].Level >= 10 ) {
+					if( character.stats[(int)StatType.LEVEL].Level >= 10 ) {
 						profile.UnlockAward( Awards.OBSESSION );
 					}
 					break;

@@ -162,11 +162,11 @@ namespace OCD
                 bonusAP = GetBonusAP();
                 character.IncreaseExperience(bonusExp);
                 character.AP += bonusAP;
-                if (character.stats[0].Level >= 50)
+                if (character.stats[(int)StatType.LEVEL].Level >= 50)
                 {
                     profile.UnlockAward(Awards.COMPULSION);
                 }
-                if (character.stats[0].Level >= 10)
+                if (character.stats[(int)StatType.LEVEL].Level >= 10)
                 {
                     profile.UnlockAward(Awards.OBSESSION);
                 }

@@ -204,9 +204,9 @@ namespace OCD {
             // The class enum's integer value indexes the description table, so the table must stay
             // in enum order.
             text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, Constants.CLASS_DESCRIPTION[(int) character.characterClass], true, Color.White, Color.Black, Global.AdjustedVector2(415, 90f));
-            // Level and Next come from stats[0].
-            text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, character.stats[0].Level.ToString(), true, Color.White, Color.Black, Global.AdjustedVector2(415, 115f));
-            text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, character.stats[0].Next.ToString(), true, Color.White, Color.Black, Global.AdjustedVector2(415, 140f));
+            // Level and Next come from the LEVEL stat.
+            text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, character.stats[(int)StatType.LEVEL].Level.ToString(), true, Color.White, Color.Black, Global.AdjustedVector2(415, 115f));
+            text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, character.stats[(int)StatType.LEVEL].Next.ToString(), true, Color.White, Color.Black, Global.AdjustedVector2(415, 140f));
             text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, character.GetAdjustedStatLevel(StatType.HEALTH).ToString(), true, Color.White, Color.Black, Global.AdjustedVector2(336, 192f));
             text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, character.GetAdjustedStatLevel(StatType.MAGIC).ToString(), true, Color.White, Color.Black, Global.AdjustedVector2(336, 228f));
             text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1f, character.GetAdjustedStatLevel(StatType.STAMINA).ToString(), true, Color.White, Color.Black, Global.AdjustedVector2(336, 264f));

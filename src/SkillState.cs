@@ -180,48 +180,48 @@ namespace OCD
                 // character.stats, not positions in skillStats.
                 switch (skillStats[index])
                 {
-                    // Courage through Agility each lower the Next cost of one of stats 0 to 6 by
-                    // one, never below zero.
+                    // Courage through Agility each lower the Next cost of one of LEVEL to
+                    // DEXTERITY by one, never below zero.
                     case StatType.COURAGE:
-                        if (character.stats[0].Next > 0)
+                        if (character.stats[(int)StatType.LEVEL].Next > 0)
                         {
-                            character.stats[0].Next--;
+                            character.stats[(int)StatType.LEVEL].Next--;
                         }
                         break;
                     case StatType.ANATOMY:
-                        if (character.stats[1].Next > 0)
+                        if (character.stats[(int)StatType.HEALTH].Next > 0)
                         {
-                            character.stats[1].Next--;
+                            character.stats[(int)StatType.HEALTH].Next--;
                         }
                         break;
                     case StatType.SORCERY:
-                        if (character.stats[2].Next > 0)
+                        if (character.stats[(int)StatType.MAGIC].Next > 0)
                         {
-                            character.stats[2].Next--;
+                            character.stats[(int)StatType.MAGIC].Next--;
                         }
                         break;
                     case StatType.ENDURANCE:
-                        if (character.stats[3].Next > 0)
+                        if (character.stats[(int)StatType.STAMINA].Next > 0)
                         {
-                            character.stats[3].Next--;
+                            character.stats[(int)StatType.STAMINA].Next--;
                         }
                         break;
                     case StatType.CONDITIONING:
-                        if (character.stats[4].Next > 0)
+                        if (character.stats[(int)StatType.STRENGTH].Next > 0)
                         {
-                            character.stats[4].Next--;
+                            character.stats[(int)StatType.STRENGTH].Next--;
                         }
                         break;
                     case StatType.STRATEGIST:
-                        if (character.stats[5].Next > 0)
+                        if (character.stats[(int)StatType.INTELLIGENCE].Next > 0)
                         {
-                            character.stats[5].Next--;
+                            character.stats[(int)StatType.INTELLIGENCE].Next--;
                         }
                         break;
                     case StatType.AGILITY:
-                        if (character.stats[6].Next > 0)
+                        if (character.stats[(int)StatType.DEXTERITY].Next > 0)
                         {
-                            character.stats[6].Next--;
+                            character.stats[(int)StatType.DEXTERITY].Next--;
                         }
                         break;
                     // Every spell's Next drops by one but stops at 1, so no spell reaches zero.
@@ -235,11 +235,11 @@ namespace OCD
                         }
                         break;
                     case StatType.OBSERVATION:
-                        // Lowers Next by one, never below zero, for every stat whose type number
-                        // is above 6, which leaves out stats 0 to 6 handled above.
+                        // Lowers Next by one, never below zero, for every stat whose type comes
+                        // after DEXTERITY, which leaves out LEVEL to DEXTERITY handled above.
                         for (int i = 0; i < character.stats.Length; i++)
                         {
-                            if ((int)character.stats[i].Type > 6)
+                            if (character.stats[i].Type > StatType.DEXTERITY)
                             {
                                 if (character.stats[i].Next > 0)
                                 {
@@ -251,16 +251,16 @@ namespace OCD
                     case StatType.WHIMSY:
                         // The award is unlocked on every Whimsy level from 50 upward, not only on
                         // reaching 50.
-                        if (character.stats[33].Level >= 50)
+                        if (character.stats[(int)StatType.WHIMSY].Level >= 50)
                         {
                             profile.UnlockAward(Awards.IMAGINATION);
                         }
                         break;
                     case StatType.ALCHEMY:
                         // Unlock a recipe
-                        if (character.stats[34].Level % 3 == 0)
+                        if (character.stats[(int)StatType.ALCHEMY].Level % 3 == 0)
                         {
-                            int recipe = (int)character.stats[34].Level / 3 - 1;
+                            int recipe = (int)character.stats[(int)StatType.ALCHEMY].Level / 3 - 1;
                             if (recipe < (int)RecipeType.COUNT)
                             {
                                 profile.UnlockRecipe(recipe);
@@ -269,9 +269,9 @@ namespace OCD
                         break;
                     case StatType.PRECOGNITION:
                         // Reveal a hidden award
-                        if (character.stats[35].Level % 5 == 0)
+                        if (character.stats[(int)StatType.PRECOGNITION].Level % 5 == 0)
                         {
-                            int awardIndex = (int)character.stats[35].Level / 5 - 1;
+                            int awardIndex = (int)character.stats[(int)StatType.PRECOGNITION].Level / 5 - 1;
                             if (awardIndex < (int)Awards.COUNT)
                             {
                                 // Only alert the user if the award was hidden and is now revealed.
