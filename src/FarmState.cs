@@ -432,7 +432,7 @@ namespace OCD
 				spriteBatch.Draw( sprites,Global.AdjustedVector2( AssetManager.TILE_SIZE * indexX,AssetManager.TILE_SIZE * indexY ) + offset,cursorArea,glowColor );
 			} else {
 				//LIST BONUSES
-				asset.DrawBorder( spriteBatch,(int) offset.X,(int) offset.Y,BOARD_WIDTH * 36 - 8,BOARD_HEIGHT * 36 - 8,Color.Blue );
+				asset.DrawBorder( spriteBatch,(int) offset.X,(int) offset.Y,BOARD_WIDTH * AssetManager.TILE_SIZE - 8,BOARD_HEIGHT * AssetManager.TILE_SIZE - 8,Color.Blue );
 				text.DrawTextOutline( spriteBatch,FontType.MENU_12,1.5f,1.0f,"Farming Complete",false,Color.White,Color.Black,Global.AdjustedVector2( 175,176 ) );
 				// The AP line moves up into the XP slot when there is no bonus XP.
 				if( bonusExp > 0 ) {

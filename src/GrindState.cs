@@ -278,7 +278,7 @@ namespace OCD {
 				spriteBatch.Draw(xpBar, Global.AdjustedVector2(484, 220), Color.White);
 				text.DrawTextOutline(spriteBatch, FontType.MENU_10, 1.5f, 1.0f, ""+chain, true, Color.White, Color.Black, Global.AdjustedVector2(545, 225f));
 			} else {
-				asset.DrawBorder(spriteBatch, (int)offset.X, (int)offset.Y, BOARD_WIDTH*36-8, BOARD_HEIGHT*36-8, Color.Blue);
+				asset.DrawBorder(spriteBatch, (int)offset.X, (int)offset.Y, BOARD_WIDTH*AssetManager.TILE_SIZE-8, BOARD_HEIGHT*AssetManager.TILE_SIZE-8, Color.Blue);
 				text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1.0f, "Grinding Complete", false, Color.White, Color.Black, Global.AdjustedVector2(175, 176f));
 				if(bonusLP > 0) {
 					text.DrawTextOutline(spriteBatch, FontType.MENU_12, 1.5f, 1.0f, "Bonus LP: "+bonusLP, false, Color.LimeGreen, Color.Black, Global.AdjustedVector2(175, 356f));
