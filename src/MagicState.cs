@@ -24,8 +24,8 @@ namespace OCD
         private int maxIndex = 6;
 
         /// <summary>
-        /// Selected element, used as the index into magicType, affinityStats and affinityType. The
-        /// bumpers keep it within 0..affinityStats.Length - 1 by wrapping.
+        /// Selected element, used as the index into magicType, affinities and affinityStats. The
+        /// bumpers keep it within 0..affinities.Length - 1 by wrapping.
         /// </summary>
         private int magicIndex;
 
@@ -39,12 +39,12 @@ namespace OCD
         private int topIndex;
 
         /// <summary>
-        /// magicType, affinityStats and affinityType are parallel arrays indexed by magicIndex, so
+        /// magicType, affinities and affinityStats are parallel arrays indexed by magicIndex, so
         /// their orders must match.
         /// </summary>
         private string[] magicType;
-        private Affinity[] affinityStats;
-        private StatType[] affinityType;
+        private Affinity[] affinities;
+        private StatType[] affinityStats;
 
         private Texture2D xpBar;
 
@@ -76,13 +76,13 @@ namespace OCD
         public void SetStats()
         {
             character = profile.GetCharacters()[profile.GetCurrentCharacter()];
-            // Display names, in the same order as affinityStats and affinityType below.
+            // Display names, in the same order as affinities and affinityStats below.
             magicType = new string[] { "Fire", "Dark", "Earth", "Poison", "Water", "Ice", "Wind", "Lightning", "Holy", "Status" };
-            affinityStats = new Affinity[] {
+            affinities = new Affinity[] {
                 Affinity.FIRE, Affinity.DARK, Affinity.EARTH, Affinity.POISON, Affinity.WATER,
                 Affinity.ICE, Affinity.WIND, Affinity.LIGHTNING, Affinity.HOLY, Affinity.STATUS
             };
-            affinityType = new StatType[] {
+            affinityStats = new StatType[] {
                 StatType.AFFINITY_FIRE, StatType.AFFINITY_DARK, StatType.AFFINITY_EARTH,
                 StatType.AFFINITY_POISON, StatType.AFFINITY_WATER, StatType.AFFINITY_ICE,
                 StatType.AFFINITY_WIND, StatType.AFFINITY_LIGHTNING, StatType.AFFINITY_HOLY,
@@ -126,8 +126,8 @@ namespace OCD
                         this.sprites,
                         Global.AdjustedVector2(86, 96 + adjustedIndex * 36),
                         new Rectangle(
-                            AssetManager.TILE_SIZE * SpellManager.Spells[SpellManager.Order[affinityStats[magicIndex]][i - 1]].Image.X,
-                            AssetManager.TILE_SIZE * SpellManager.Spells[SpellManager.Order[affinityStats[magicIndex]][i - 1]].Image.Y,
+                            AssetManager.TILE_SIZE * SpellManager.Spells[SpellManager.Order[affinities[magicIndex]][i - 1]].Image.X,
+                            AssetManager.TILE_SIZE * SpellManager.Spells[SpellManager.Order[affinities[magicIndex]][i - 1]].Image.Y,
                             AssetManager.TILE_SIZE,
                             AssetManager.TILE_SIZE
                         ),
@@ -136,7 +136,7 @@ namespace OCD
 
                     // Affordability is checked before selection, so an unaffordable row stays grey
                     // even under the cursor.
-                    if (this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][i - 1]].Next
+                    if (this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][i - 1]].Next
                         > this.character.AP)
                     {
                         this.text.DrawTextOutline(
@@ -144,7 +144,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            SpellManager.Spells[SpellManager.Order[affinityStats[magicIndex]][i - 1]].Name ?? "",
+                            SpellManager.Spells[SpellManager.Order[affinities[magicIndex]][i - 1]].Name ?? "",
                             false,
                             Color.Gray,
                             Color.Black,
@@ -156,7 +156,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][i - 1]].Level.ToString(),
+                            this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][i - 1]].Level.ToString(),
                             true,
                             Color.Gray,
                             Color.Black,
@@ -167,7 +167,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][i - 1]].Next.ToString(),
+                            this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][i - 1]].Next.ToString(),
                             true,
                             Color.Gray,
                             Color.Black,
@@ -181,7 +181,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            SpellManager.Spells[SpellManager.Order[affinityStats[magicIndex]][i - 1]].Name ?? "",
+                            SpellManager.Spells[SpellManager.Order[affinities[magicIndex]][i - 1]].Name ?? "",
                             false,
                             glowColor,
                             Color.Black,
@@ -193,7 +193,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][i - 1]].Level.ToString(),
+                            this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][i - 1]].Level.ToString(),
                             true,
                             glowColor,
                             Color.Black,
@@ -204,7 +204,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][i - 1]].Next.ToString(),
+                            this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][i - 1]].Next.ToString(),
                             true,
                             glowColor,
                             Color.Black,
@@ -218,7 +218,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            SpellManager.Spells[SpellManager.Order[affinityStats[magicIndex]][i - 1]].Name ?? "",
+                            SpellManager.Spells[SpellManager.Order[affinities[magicIndex]][i - 1]].Name ?? "",
                             false,
                             Color.White,
                             Color.Black,
@@ -230,7 +230,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][i - 1]].Level.ToString(),
+                            this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][i - 1]].Level.ToString(),
                             true,
                             Color.White,
                             Color.Black,
@@ -241,7 +241,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][i - 1]].Next.ToString(),
+                            this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][i - 1]].Next.ToString(),
                             true,
                             Color.White,
                             Color.Black,
@@ -265,7 +265,7 @@ namespace OCD
 
                     // The skill row uses the same rule as the spell rows, but against SP instead
                     // of AP.
-                    if (this.character.stats[(int)affinityType[magicIndex]].Next
+                    if (this.character.stats[(int)affinityStats[magicIndex]].Next
                         > this.character.SP)
                     {
                         this.text.DrawTextOutline(
@@ -273,7 +273,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            Constants.SKILL_NAME[(int)affinityType[magicIndex]] ?? "",
+                            Constants.SKILL_NAME[(int)affinityStats[magicIndex]] ?? "",
                             false,
                             Color.Gray,
                             Color.Black,
@@ -287,7 +287,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.GetAdjustedStatLevel(affinityType[magicIndex]).ToString(),
+                            this.character.GetAdjustedStatLevel(affinityStats[magicIndex]).ToString(),
                             true,
                             Color.Gray,
                             Color.Black,
@@ -298,7 +298,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.stats[(int)affinityType[magicIndex]].Next.ToString(),
+                            this.character.stats[(int)affinityStats[magicIndex]].Next.ToString(),
                             true,
                             Color.Gray,
                             Color.Black,
@@ -312,7 +312,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            Constants.SKILL_NAME[(int)affinityType[magicIndex]] ?? "",
+                            Constants.SKILL_NAME[(int)affinityStats[magicIndex]] ?? "",
                             false,
                             glowColor,
                             Color.Black,
@@ -324,7 +324,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.GetAdjustedStatLevel(affinityType[magicIndex]).ToString(),
+                            this.character.GetAdjustedStatLevel(affinityStats[magicIndex]).ToString(),
                             true,
                             glowColor,
                             Color.Black,
@@ -335,7 +335,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.stats[(int)affinityType[magicIndex]].Next.ToString(),
+                            this.character.stats[(int)affinityStats[magicIndex]].Next.ToString(),
                             true,
                             glowColor,
                             Color.Black,
@@ -349,7 +349,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            Constants.SKILL_NAME[(int)affinityType[magicIndex]] ?? "",
+                            Constants.SKILL_NAME[(int)affinityStats[magicIndex]] ?? "",
                             false,
                             Color.White,
                             Color.Black,
@@ -361,7 +361,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.GetAdjustedStatLevel(affinityType[magicIndex]).ToString(),
+                            this.character.GetAdjustedStatLevel(affinityStats[magicIndex]).ToString(),
                             true,
                             Color.White,
                             Color.Black,
@@ -372,7 +372,7 @@ namespace OCD
                             FontType.MENU_12,
                             1.5f,
                             1,
-                            this.character.stats[(int)affinityType[magicIndex]].Next.ToString(),
+                            this.character.stats[(int)affinityStats[magicIndex]].Next.ToString(),
                             true,
                             Color.White,
                             Color.Black,
@@ -415,7 +415,7 @@ namespace OCD
                     FontType.MENU_12,
                     1.5f,
                     1,
-                    Constants.SKILL_DESCRIPTION[(int)affinityType[magicIndex]],
+                    Constants.SKILL_DESCRIPTION[(int)affinityStats[magicIndex]],
                     false,
                     Color.White,
                     Color.Black,
@@ -551,7 +551,7 @@ namespace OCD
             }
             // Row N (the last spell) is off-screen while topIndex + maxIndex < N. For example,
             // with N = 10 and topIndex 0, 6 < 10, so the arrow shows.
-            if ((topIndex + maxIndex) < SpellManager.Order[affinityStats[magicIndex]].Length)
+            if ((topIndex + maxIndex) < SpellManager.Order[affinities[magicIndex]].Length)
             {
                 this.spriteBatch.Draw(
                     this.sprites,
@@ -567,8 +567,8 @@ namespace OCD
             }
             // The Level Up prompt uses the same affordability test as Button_A_Pressed, so it
             // appears only when pressing A would succeed.
-            if ((index == 0 && this.character.stats[(int)affinityType[magicIndex]].Next <= this.character.SP)
-                || (index != 0 && this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][index - 1]].Next
+            if ((index == 0 && this.character.stats[(int)affinityStats[magicIndex]].Next <= this.character.SP)
+                || (index != 0 && this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][index - 1]].Next
                                 <= this.character.AP))
             {
                 this.spriteBatch.Draw(
@@ -695,7 +695,7 @@ namespace OCD
             // Order[element][index - 1].
             if (index == 0)
             {
-                int spType = (int)this.affinityType[magicIndex];
+                int spType = (int)this.affinityStats[magicIndex];
 
                 if (this.character.SP >= this.character.stats[spType].Next)
                 {
@@ -714,7 +714,7 @@ namespace OCD
             else
             {
                 SpellProgress spell = this.character.spells[
-                    (int)SpellManager.Order[affinityStats[magicIndex]][index - 1]
+                    (int)SpellManager.Order[affinities[magicIndex]][index - 1]
                 ];
 
                 if (this.character.AP >= spell.Next)
@@ -729,9 +729,9 @@ namespace OCD
                     // The award requires every spell of the element to be at level 1 or higher.
                     // One spell at level 0 cancels it.
                     bool sweep = true;
-                    for (int i = 0; i < SpellManager.Order[affinityStats[magicIndex]].Length; ++i)
+                    for (int i = 0; i < SpellManager.Order[affinities[magicIndex]].Length; ++i)
                     {
-                        if (this.character.spells[(int)SpellManager.Order[affinityStats[magicIndex]][i]].Level == 0)
+                        if (this.character.spells[(int)SpellManager.Order[affinities[magicIndex]][i]].Level == 0)
                         {
                             sweep = false;
                             break;
@@ -739,7 +739,7 @@ namespace OCD
                     }
 
                     // The award is picked by magicIndex, so the Awards order must follow
-                    // affinityStats.
+                    // affinities.
                     if (sweep)
                         this.profile.UnlockAward((Awards)magicIndex);
                 }
@@ -787,9 +787,9 @@ namespace OCD
             this.audio.PlaySound(Sound.MENU_CHANGE);
             // Clamps at row N. Scrolls down so the cursor stays on the last visible row. For
             // example, with topIndex 0, moving to row 7 sets topIndex to 1.
-            if (++index > SpellManager.Order[affinityStats[magicIndex]].Length)
+            if (++index > SpellManager.Order[affinities[magicIndex]].Length)
             {
-                index = SpellManager.Order[affinityStats[magicIndex]].Length;
+                index = SpellManager.Order[affinities[magicIndex]].Length;
             }
             else if (index > topIndex + maxIndex)
             {
@@ -831,9 +831,9 @@ namespace OCD
             if (index == topIndex + maxIndex)
             {
                 index += maxIndex;
-                if (index > SpellManager.Order[affinityStats[magicIndex]].Length)
+                if (index > SpellManager.Order[affinities[magicIndex]].Length)
                 {
-                    index = SpellManager.Order[affinityStats[magicIndex]].Length;
+                    index = SpellManager.Order[affinities[magicIndex]].Length;
                 }
 
                 topIndex = index - maxIndex;
@@ -842,9 +842,9 @@ namespace OCD
             {
                 // Otherwise the cursor only jumps to the bottom of the window, clamped to row N.
                 index = topIndex + maxIndex;
-                if (index > SpellManager.Order[affinityStats[magicIndex]].Length)
+                if (index > SpellManager.Order[affinities[magicIndex]].Length)
                 {
-                    index = SpellManager.Order[affinityStats[magicIndex]].Length;
+                    index = SpellManager.Order[affinities[magicIndex]].Length;
                 }
             }
 
@@ -863,7 +863,7 @@ namespace OCD
             // Wraps from the first element to the last.
             if (--magicIndex < 0)
             {
-                magicIndex = this.affinityStats.Length - 1;
+                magicIndex = this.affinities.Length - 1;
             }
 
             base.Button_Left_Bumper_Pressed();
@@ -877,7 +877,7 @@ namespace OCD
             topIndex = 0;
 
             // Wraps from the last element to the first.
-            if (++magicIndex > this.affinityStats.Length - 1)
+            if (++magicIndex > this.affinities.Length - 1)
             {
                 magicIndex = 0;
             }
