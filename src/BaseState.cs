@@ -332,7 +332,7 @@ namespace OCD
         #region Rich Presence
 
         /// <summary>
-        /// Set the rich presence mode on all local players (1.3)
+        /// Set the rich presence mode on all local players
         /// </summary>
         /// <param name="newMode">The new display mode</param>
         public void SetPresence(GamerPresenceMode newMode)
@@ -345,7 +345,7 @@ namespace OCD
         }
 
         /// <summary>
-        /// Set the rich presence mode on all local players (1.3)
+        /// Set the rich presence mode on all local players
         /// </summary>
         /// <param name="newMode">The new display mode</param>
         /// <param name="newValue">The new display value</param>

@@ -176,8 +176,8 @@ namespace OCD
                 audio.PlaySound(Sound.LEVEL_UP);
                 character.SP -= character.stats[(int)skillStats[index]].Next;
                 character.stats[(int)skillStats[index]].LevelUp(character);
-                // Per-skill side effects. The fixed stat numbers used below are positions in
-                // character.stats, not positions in skillStats.
+                // Per-skill side effects. The stats below are looked up in character.stats by
+                // their StatType, not by their position in skillStats.
                 switch (skillStats[index])
                 {
                     // Courage through Agility each lower the Next cost of one of LEVEL to
